@@ -1,0 +1,23 @@
+using UnityEditor;
+using UnityEngine;
+
+/// <summary>
+/// Unity draws this inspector whenever a Cloud component is selected in the editor.
+/// </summary>
+[CustomEditor (typeof(Cloud))]
+public class CloudEditor : Editor
+{
+	public override void OnInspectorGUI ()
+	{
+		Cloud sample = target as Cloud;
+		// Draws the default fields first so the buttons appear below them.
+		base.OnInspectorGUI ();
+
+		if (GUILayout.Button ("New Cloud Field")) {
+			sample.New ();
+		}
+		if (GUILayout.Button ("Delete Cloud Field")) {
+			sample.DeleteClouds ();
+		}
+	}
+}
