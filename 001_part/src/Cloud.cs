@@ -14,6 +14,7 @@ public class Cloud : MonoBehaviour
 	public Cloud()
 	{
 		hightRandom = 100f;
+		clouds = new GameObject[0];
 	}
 
 	public virtual void New()
@@ -32,7 +33,7 @@ public class Cloud : MonoBehaviour
 
 	public virtual void DeleteClouds()
 	{
-		// Assumes clouds is not null; New relies on this clearing earlier clouds first.
+		// New relies on this clearing earlier clouds first.
 		for (int i = 0; i < clouds.Length; i++)
 		{
 			DestroyImmediate(clouds[i].gameObject);
