@@ -1,6 +1,5 @@
-// Plays the Unity engine's part: builds the one scene that the scripts' fields expect, then takes steps
-// from standard input (wait SECONDS, key KEY, enter NAME, exit NAME, button LABEL) and prints what each
-// step changed.
+// Plays the Unity engine's part: builds the scene that the scripts expect, then runs steps from standard
+// input (see README.md), printing what each changed.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -24,7 +23,7 @@ public static class Scene
 		return g;
 	}
 
-	// Each GameObject field of the script gets a child of its own, hidden but for the one named shown.
+	// Each GameObject field gets a hidden child, but for the one named shown.
 	static void Children(MonoBehaviour script, string shown = null, string missing = null)
 	{
 		foreach (var field in script.GetType().GetFields().Where(f => f.Name != missing))
@@ -74,7 +73,7 @@ public static class Scene
 		controller.finishCinematic = Make("FinishCinematic", active: false);
 		Children(controller.finishCinematic.AddComponent<FinishCinematicScript>(), "image");
 
-		// Prefabs are not in play: they sit under a hidden holder.
+		// Prefabs are not in play.
 		var prefabs = Make("Prefabs", active: false);
 		UnityEngine.Object.Instantiate(Make("skeleton", prefabs), new Vector3(0, 0, 50), Quaternion.identity);
 		var cloud = Make("Cloud", prefabs).AddComponent<MoveCloud>();
@@ -134,7 +133,7 @@ public static class Scene
 		}
 		catch (Exception e)
 		{
-			Console.WriteLine(e.Message);
+			Console.WriteLine(e.GetBaseException().Message);
 		}
 		var after = Snap();
 		foreach (var (g, (shown, place)) in after)

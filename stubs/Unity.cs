@@ -1,6 +1,5 @@
-// A stand-in of the Unity engine, not Unity itself: only the members that the game's scripts call, and
-// the frame loop that the host runs. No rendering, physics, sound or serialization: what would reach a
-// device prints one line instead.
+// A stand-in of the Unity engine, not Unity: the members the scripts call and the host's frame loop.
+// No rendering, physics, sound or serialization: what would reach a device prints a line instead.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -36,9 +35,8 @@ namespace UnityEngine
 
 	public class GameObject : Object
 	{
-		public static readonly List<GameObject> all = new();
-		public readonly List<Component> components = new();
-		bool active = true;
+		public static List<GameObject> all = new();
+		public List<Component> components = new();
 
 		public GameObject(string name)
 		{
@@ -49,9 +47,9 @@ namespace UnityEngine
 
 		public Transform transform => (Transform)components[0];
 		public GameObject gameObject => this;
-		public bool activeSelf => active;
-		public bool activeInHierarchy => active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
-		public void SetActive(bool value) => active = value;
+		public bool activeSelf { get; private set; } = true;
+		public bool activeInHierarchy => activeSelf && transform.parent?.gameObject.activeInHierarchy != false;
+		public void SetActive(bool value) => activeSelf = value;
 		public T AddComponent<T>() where T : Component, new() => (T)Add(new T());
 		public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
 		public static GameObject Find(string name) => all.Find(g => g.name == name && g.activeInHierarchy);
@@ -142,7 +140,7 @@ namespace UnityEngine
 
 	public static class Input
 	{
-		public static readonly HashSet<KeyCode> held = new();
+		public static HashSet<KeyCode> held = new();
 		public static bool GetKey(KeyCode key) => held.Contains(key);
 	}
 
@@ -219,18 +217,8 @@ namespace UnityEngine
 				routines.Add((script, routine, time + ((routine.Current as WaitForSeconds)?.seconds ?? 0)));
 		}
 
-		static object Call(MonoBehaviour script, string method, params object[] arguments)
-		{
-			try
-			{
-				return script.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(script, arguments);
-			}
-			catch (TargetInvocationException e)
-			{
-				Console.WriteLine(e.InnerException.Message);
-				return null;
-			}
-		}
+		static object Call(MonoBehaviour script, string method, params object[] arguments) =>
+			script.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(script, arguments);
 	}
 }
 
