@@ -80,7 +80,7 @@ public class TriggerController : MonoBehaviour
         if (other.name == "BridgeAcrossTrigger")
         {
             bridgeAcrossCinematic.SetActive(true);
-            bridgeTrigger.SetActive(false);
+            bridgeAcrossTrigger.SetActive(false);
 
         }
         if(other.name == "PressJumpTrigger")
