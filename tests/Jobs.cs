@@ -90,9 +90,14 @@ public class Jobs
 			"Player AudioSource plays sahne2", "moved Player (0, 0, 100)");
 
 	[Fact]
-	public void BridgeTriggerPlaysItsCinematicAndMovesToMap3() =>
+	public void BridgeTriggerPlaysItsCinematicAndMovesToMap3()
+	{
 		Shows(Run("enter BridgeCinematicTrigger"), "hidden BridgeCinematicTrigger", "shown BridgeCinematic (", "hidden Map1", "shown Map3",
 			"Player AudioSource plays sahne3", "hidden skeleton(Clone)", "moved Player (0, 0, 100)");
+		Scene.Build();
+		GameObject.Find("skeleton(Clone)").SetActive(false);
+		Shows(Run("enter BridgeCinematicTrigger"), "moved Player (0, 0, 100)");
+	}
 
 	[Fact]
 	public void BridgeAcrossTriggerShowsItsCinematicOnce()

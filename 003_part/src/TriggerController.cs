@@ -66,9 +66,8 @@ public class TriggerController : MonoBehaviour
             map1.SetActive(false);
             map3.SetActive(true);
             audioSrc.PlayOneShot(sahne3bgmusic);
-            // GameObject.Find returns null when no active object has this exact name, and
-            // SetActive on it then throws, skipping the teleport below.
-            GameObject.Find("skeleton(Clone)").SetActive(false);
+            // Find returns null once no skeleton clone is active.
+            GameObject.Find("skeleton(Clone)")?.SetActive(false);
             transform.position = playerSpawnPoint.transform.position;
             
         }
