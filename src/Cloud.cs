@@ -25,9 +25,9 @@ public class Cloud : MonoBehaviour
 		{
 			// Each cloud lands within plus or minus dist on x and z and plus or minus hightRandom
 			// on y around this object, parented so the clouds follow it.
-			Transform transform = (Transform)Instantiate(cloud, base.transform.position + new Vector3(UnityEngine.Random.Range(-dist, dist), UnityEngine.Random.Range(-hightRandom, hightRandom), UnityEngine.Random.Range(-dist, dist)), base.transform.rotation);
-			transform.parent = base.transform;
-			clouds[i] = transform.gameObject;
+			Transform newCloud = Instantiate(cloud, transform.position + new Vector3(UnityEngine.Random.Range(-dist, dist), UnityEngine.Random.Range(-hightRandom, hightRandom), UnityEngine.Random.Range(-dist, dist)), transform.rotation);
+			newCloud.parent = transform;
+			clouds[i] = newCloud.gameObject;
 		}
 	}
 
@@ -36,7 +36,7 @@ public class Cloud : MonoBehaviour
 		// New relies on this clearing earlier clouds first.
 		for (int i = 0; i < clouds.Length; i++)
 		{
-			DestroyImmediate(clouds[i].gameObject);
+			DestroyImmediate(clouds[i]);
 		}
 		clouds = new GameObject[0];
 	}

@@ -46,7 +46,6 @@ namespace UnityEngine
 		}
 
 		public Transform transform => (Transform)components[0];
-		public GameObject gameObject => this;
 		public bool activeSelf { get; private set; } = true;
 		public bool activeInHierarchy => activeSelf && transform.parent?.gameObject.activeInHierarchy != false;
 		public void SetActive(bool value) => activeSelf = value;
