@@ -16,8 +16,7 @@ public class MoveCloud : MonoBehaviour
 	{
 		// Each cloud adds its own random extra z speed, between zero and random, so clouds drift
 		// apart.
-		float num = UnityEngine.Random.Range(0f, random);
-		moveDir.z = moveDir.z + num;
+		moveDir.z += UnityEngine.Random.Range(0f, random);
 	}
 
 	public virtual void Update()
