@@ -9,15 +9,15 @@ public class CloudEditor : Editor
 {
 	public override void OnInspectorGUI ()
 	{
-		Cloud sample = target as Cloud;
+		Cloud cloud = target as Cloud;
 		// Draws the default fields first so the buttons appear below them.
 		base.OnInspectorGUI ();
 
 		if (GUILayout.Button ("New Cloud Field")) {
-			sample.New ();
+			cloud.New ();
 		}
 		if (GUILayout.Button ("Delete Cloud Field")) {
-			sample.DeleteClouds ();
+			cloud.DeleteClouds ();
 		}
 	}
 }
